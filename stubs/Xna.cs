@@ -1,0 +1,230 @@
+/* Stand-in for the XNA Framework beta, with only the members that the project calls: a Windows Forms
+   window, a System.Drawing back buffer, and the window's mouse and keys, which a test may also set. */
+
+namespace Microsoft.Xna.Framework
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
+
+    public class GameComponent
+    {
+        public Game Game;
+
+        public virtual void Start()
+        {
+        }
+
+        public virtual void Update()
+        {
+        }
+
+        public virtual void Draw()
+        {
+        }
+    }
+
+    public class Game : IDisposable
+    {
+        public List<GameComponent> GameComponents = new List<GameComponent>();
+        public TimeSpan ElapsedTime;
+        public Graphics.GraphicsDevice GraphicsDevice;
+        public Form Window = new Form();
+
+        public Game()
+        {
+            this.Window.MouseMove += (sender, e) => { Input.Mouse.State.X = e.X; Input.Mouse.State.Y = e.Y; };
+            this.Window.MouseDown += (sender, e) => Input.Mouse.State.LeftButton = Input.ButtonState.Pressed;
+            this.Window.MouseUp += (sender, e) => Input.Mouse.State.LeftButton = Input.ButtonState.Released;
+            this.Window.KeyDown += (sender, e) => Input.Keyboard.Down.Add((Input.Keys)e.KeyValue);
+            this.Window.KeyUp += (sender, e) => Input.Keyboard.Down.Remove((Input.Keys)e.KeyValue);
+        }
+
+        public void Run()
+        {
+            foreach (GameComponent component in this.GameComponents)
+            {
+                component.Game = this;
+                component.Start();
+            }
+            DateTime last = DateTime.Now;
+            Timer timer = new Timer();
+            timer.Interval = 15;
+            timer.Tick += delegate
+            {
+                this.ElapsedTime = DateTime.Now - last;
+                last = DateTime.Now;
+                this.Update();
+                this.Draw();
+            };
+            timer.Start();
+            Application.Run(this.Window);
+            timer.Dispose();
+        }
+
+        protected virtual void Update()
+        {
+        }
+
+        protected virtual void Draw()
+        {
+        }
+
+        protected void UpdateComponents()
+        {
+            foreach (GameComponent component in this.GameComponents)
+                component.Update();
+        }
+
+        protected void DrawComponents()
+        {
+            foreach (GameComponent component in this.GameComponents)
+                component.Draw();
+        }
+
+        public void Dispose()
+        {
+            this.Window.Dispose();
+        }
+    }
+}
+
+namespace Microsoft.Xna.Framework.Components
+{
+    public class GraphicsComponent : GameComponent
+    {
+        public int BackBufferWidth;
+        public int BackBufferHeight;
+        public Graphics.GraphicsDevice GraphicsDevice;
+
+        public override void Start()
+        {
+            this.Game.Window.ClientSize = new System.Drawing.Size(this.BackBufferWidth, this.BackBufferHeight);
+            this.EnsureDevice();
+        }
+
+        public bool EnsureDevice()
+        {
+            if (this.GraphicsDevice == null)
+                this.Game.GraphicsDevice = this.GraphicsDevice = new Graphics.GraphicsDevice(this.Game.Window);
+            return true;
+        }
+    }
+}
+
+namespace Microsoft.Xna.Framework.Graphics
+{
+    using System.Drawing;
+
+    public static class Color
+    {
+        public static readonly System.Drawing.Color CornflowerBlue = System.Drawing.Color.CornflowerBlue;
+    }
+
+    public enum ImageFileFormat
+    {
+        Png
+    }
+
+    public class GraphicsDevice
+    {
+        public Bitmap BackBuffer;
+        System.Windows.Forms.Control window;
+
+        public GraphicsDevice(System.Windows.Forms.Control window)
+        {
+            this.window = window;
+            this.BackBuffer = new Bitmap(window.ClientSize.Width, window.ClientSize.Height);
+        }
+
+        public void Clear(System.Drawing.Color color)
+        {
+            using (Graphics graphics = Graphics.FromImage(this.BackBuffer))
+                graphics.Clear(color);
+        }
+
+        public void BeginScene()
+        {
+        }
+
+        public void EndScene()
+        {
+        }
+
+        public void Present()
+        {
+            using (Graphics graphics = this.window.CreateGraphics())
+                graphics.DrawImage(this.BackBuffer, 0, 0);
+        }
+    }
+}
+
+namespace Microsoft.Xna.Framework.Input
+{
+    using System.Collections.Generic;
+    using System.Linq;
+
+    public enum Keys
+    {
+        Back = 8,
+        Space = 32,
+        D0 = 48,
+        D9 = 57,
+        A = 65,
+        Z = 90,
+        F12 = 123
+    }
+
+    public enum ButtonState
+    {
+        Released,
+        Pressed
+    }
+
+    public struct MouseState
+    {
+        public int X;
+        public int Y;
+        public ButtonState LeftButton;
+    }
+
+    public struct KeyboardState
+    {
+        Keys[] keys;
+
+        public KeyboardState(Keys[] keys)
+        {
+            this.keys = keys;
+        }
+
+        public Keys[] GetPressedKeys()
+        {
+            return this.keys;
+        }
+
+        public bool IsKeyDown(Keys key)
+        {
+            return this.keys != null && this.keys.Contains(key);
+        }
+    }
+
+    public static class Mouse
+    {
+        public static MouseState State;
+
+        public static MouseState GetState()
+        {
+            return State;
+        }
+    }
+
+    public static class Keyboard
+    {
+        public static HashSet<Keys> Down = new HashSet<Keys>();
+
+        public static KeyboardState GetState()
+        {
+            return new KeyboardState(Down.ToArray());
+        }
+    }
+}

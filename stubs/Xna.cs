@@ -1,5 +1,4 @@
-/* Stand-in for the XNA Framework beta, with only the members that the project calls: a Windows Forms
-   window, a System.Drawing back buffer, and the window's mouse and keys, which a test may also set. */
+/* Stand-in for the XNA Framework beta: a Windows Forms window with a System.Drawing back buffer. */
 
 namespace Microsoft.Xna.Framework
 {
@@ -48,12 +47,11 @@ namespace Microsoft.Xna.Framework
                 component.Start();
             }
             DateTime last = DateTime.Now;
-            Timer timer = new Timer();
-            timer.Interval = 15;
+            Timer timer = new Timer { Interval = 15 };
             timer.Tick += delegate
             {
                 this.ElapsedTime = DateTime.Now - last;
-                last = DateTime.Now;
+                last += this.ElapsedTime;
                 this.Update();
                 this.Draw();
             };
@@ -91,11 +89,12 @@ namespace Microsoft.Xna.Framework
 
 namespace Microsoft.Xna.Framework.Components
 {
+    using Microsoft.Xna.Framework.Graphics;
+
     public class GraphicsComponent : GameComponent
     {
-        public int BackBufferWidth;
-        public int BackBufferHeight;
-        public Graphics.GraphicsDevice GraphicsDevice;
+        public int BackBufferWidth, BackBufferHeight;
+        public GraphicsDevice GraphicsDevice;
 
         public override void Start()
         {
@@ -106,8 +105,8 @@ namespace Microsoft.Xna.Framework.Components
         public bool EnsureDevice()
         {
             if (this.GraphicsDevice == null)
-                this.Game.GraphicsDevice = this.GraphicsDevice = new Graphics.GraphicsDevice(this.Game.Window);
-            return true;
+                this.Game.GraphicsDevice = this.GraphicsDevice = new GraphicsDevice { Window = this.Game.Window, BackBuffer = new System.Drawing.Bitmap(this.BackBufferWidth, this.BackBufferHeight) };
+            return !this.Game.Window.IsDisposed;
         }
     }
 }
@@ -118,7 +117,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public static class Color
     {
-        public static readonly System.Drawing.Color CornflowerBlue = System.Drawing.Color.CornflowerBlue;
+        public static System.Drawing.Color CornflowerBlue = System.Drawing.Color.CornflowerBlue;
     }
 
     public enum ImageFileFormat
@@ -129,13 +128,7 @@ namespace Microsoft.Xna.Framework.Graphics
     public class GraphicsDevice
     {
         public Bitmap BackBuffer;
-        System.Windows.Forms.Control window;
-
-        public GraphicsDevice(System.Windows.Forms.Control window)
-        {
-            this.window = window;
-            this.BackBuffer = new Bitmap(window.ClientSize.Width, window.ClientSize.Height);
-        }
+        public System.Windows.Forms.Control Window;
 
         public void Clear(System.Drawing.Color color)
         {
@@ -153,7 +146,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public void Present()
         {
-            using (Graphics graphics = this.window.CreateGraphics())
+            using (Graphics graphics = this.Window.CreateGraphics())
                 graphics.DrawImage(this.BackBuffer, 0, 0);
         }
     }
@@ -166,45 +159,27 @@ namespace Microsoft.Xna.Framework.Input
 
     public enum Keys
     {
-        Back = 8,
-        Space = 32,
-        D0 = 48,
-        D9 = 57,
-        A = 65,
-        Z = 90,
-        F12 = 123
+        Back = 8, Space = 32, Z = 90, F12 = 123
     }
 
     public enum ButtonState
     {
-        Released,
-        Pressed
+        Released, Pressed
     }
 
     public struct MouseState
     {
-        public int X;
-        public int Y;
+        public int X, Y;
         public ButtonState LeftButton;
     }
 
     public struct KeyboardState
     {
-        Keys[] keys;
-
-        public KeyboardState(Keys[] keys)
-        {
-            this.keys = keys;
-        }
-
-        public Keys[] GetPressedKeys()
-        {
-            return this.keys;
-        }
+        internal Keys[] Pressed;
 
         public bool IsKeyDown(Keys key)
         {
-            return this.keys != null && this.keys.Contains(key);
+            return this.Pressed != null && this.Pressed.Contains(key);
         }
     }
 
@@ -224,7 +199,7 @@ namespace Microsoft.Xna.Framework.Input
 
         public static KeyboardState GetState()
         {
-            return new KeyboardState(Down.ToArray());
+            return new KeyboardState { Pressed = Down.ToArray() };
         }
     }
 }

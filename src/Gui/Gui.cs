@@ -15,15 +15,12 @@ namespace Peldelia.Gui
         Outline
     }
 
-    /// <summary>A control of the GUI: its place, its children and its look, drawn into Image.</summary>
+    /// <summary>A control of the GUI.</summary>
     public class Control
     {
-        /// <summary>The controls without a parent, in creation order.</summary>
         public static List<Control> Controls = new List<Control>();
 
-        static Font font = new Font(FontFamily.GenericSansSerif, 8f);
-
-        public List<Control> Children = new List<Control>();
+        public List<Control> Children = new List<Control>(); // Controls holds the ones without a parent
         public Point Location;
         public Size Size = new Size(120, 20);
         public Control Parent;
@@ -34,8 +31,7 @@ namespace Peldelia.Gui
         public bool Visible = true;
         public event EventHandler<GuiEventArgs> Click;
 
-        /// <summary>The look as last loaded; null once it is stale.</summary>
-        public Bitmap Image;
+        public Bitmap Image; // null once stale
 
         string text = "";
         Skin skin;
@@ -73,7 +69,7 @@ namespace Peldelia.Gui
                 graphics.Clear(skin.Top);
             if (this.Style == Style.Outline)
                 graphics.DrawRectangle(new Pen(skin.Border), 0, 0, area.Width - 1, area.Height - 1);
-            graphics.DrawString(this.Text, font, new SolidBrush(skin.Text), 3, 3);
+            graphics.DrawString(this.Text, SystemFonts.DefaultFont, new SolidBrush(skin.Text), 3, 3);
         }
 
         public virtual void OnClick()
@@ -99,7 +95,6 @@ namespace Peldelia.Gui
     {
     }
 
-    /// <summary>A small square whose click flips Ticked before Click is raised.</summary>
     public class TickBox : Control
     {
         bool ticked;
@@ -129,7 +124,7 @@ namespace Peldelia.Gui
         }
     }
 
-    /// <summary>An area that draws nothing; the GUI moves its Parent while it is dragged.</summary>
+    /// <summary>Dragging it moves its Parent.</summary>
     public class DragBox : Control
     {
         protected override void Paint(Graphics graphics, Skin skin)
@@ -137,32 +132,44 @@ namespace Peldelia.Gui
         }
     }
 
-    /// <summary>The colours of a control: a gradient from Top to Bottom, a border and text.</summary>
     public class Skin
     {
         public enum Preset
         {
-            Aero,
-            Blue,
-            Red
+            Aero, Blue, Red
         }
 
-        public Color Top;
-        public Color Bottom;
-        public Color Border;
-        public Color Text;
+        public Color Top, Bottom, Border, Text;
 
         public static Skin GetPreset(Preset preset)
         {
-            switch (preset)
+            Color[] colors = new Color[][]
             {
-                case Preset.Blue:
-                    return new Skin { Top = Color.RoyalBlue, Bottom = Color.Navy, Border = Color.MidnightBlue, Text = Color.White };
-                case Preset.Red:
-                    return new Skin { Top = Color.Red, Bottom = Color.DarkRed, Border = Color.Maroon, Text = Color.White };
-                default:
-                    return new Skin { Top = Color.White, Bottom = Color.LightSteelBlue, Border = Color.SteelBlue, Text = Color.Black };
-            }
+                new Color[] { Color.White, Color.LightSteelBlue, Color.SteelBlue, Color.Black },
+                new Color[] { Color.RoyalBlue, Color.Navy, Color.MidnightBlue, Color.White },
+                new Color[] { Color.Red, Color.DarkRed, Color.Maroon, Color.White }
+            }[(int)preset];
+            return new Skin { Top = colors[0], Bottom = colors[1], Border = colors[2], Text = colors[3] };
+        }
+    }
+
+    public class Create
+    {
+        public Label TitleBar(Window window)
+        {
+            return new Label { Parent = window, Size = new Size(window.Size.Width, 20), Text = window.Text };
+        }
+
+        public DragBox DragBox(Window window)
+        {
+            return new DragBox { Parent = window, Size = new Size(window.Size.Width, 20) };
+        }
+
+        public Button CloseButton(Window window)
+        {
+            Button button = new Button { Parent = window, Location = new Point(window.Size.Width - 18, 2), Size = new Size(16, 16), Text = "x" };
+            button.Click += (sender, e) => window.Visible = false;
+            return button;
         }
     }
 }

@@ -1,7 +1,6 @@
 namespace Peldelia.Examples.Example1
 {
     using System;
-    using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
     using Microsoft.Xna.Framework;
@@ -42,13 +41,7 @@ namespace Peldelia.Examples.Example1
 
         static Action Hold(params Keys[] keys)
         {
-            return delegate { Keyboard.Down = new HashSet<Keys>(keys); };
-        }
-
-        void Click(int x, int y, int times)
-        {
-            Action press = Pointer(x, y, 1), release = Pointer(x, y, 0);
-            this.Play(press, release, times > 1 ? press : release, release);
+            return delegate { Keyboard.Down.Clear(); Keyboard.Down.UnionWith(keys); };
         }
 
         [Fact]
@@ -58,7 +51,7 @@ namespace Peldelia.Examples.Example1
             Assert.Equal(Color.CornflowerBlue.ToArgb(), frame.GetPixel(10, 10).ToArgb());
             Color red = frame.GetPixel(700, 300);
             Assert.True(red.R > 130 && red.G + red.B == 0);
-            // Window b's navy skin blended over the background by its Alpha of 200
+            // window b's navy, blended by its Alpha of 200
             Assert.InRange(frame.GetPixel(400, 370).G, 30, 45);
         }
 
@@ -70,21 +63,17 @@ namespace Peldelia.Examples.Example1
             Assert.Equal(new Point(640, 60), Control.Controls[2].Location);
         }
 
-        [Fact]
-        public void ButtonToggleHidesWorkingProperly()
-        {
-            this.Click(150, 320, 1);
-            Assert.False(Control.Controls[1].Children[3].Visible);
-        }
-
         [Theory]
-        [InlineData(240, 1, true)] // tick box
-        [InlineData(300, 2, false)] // label
-        public void TickBoxAndLabelSetTickAndRedBar(int x, int clicks, bool ticked)
+        [InlineData(150, 320, 1, "b:True button3:False red:True tick:False")] // "Button toggle"
+        [InlineData(240, 315, 1, "b:True button3:True red:False tick:True")] // the tick box
+        [InlineData(300, 315, 2, "b:True button3:True red:False tick:False")] // the label, twice
+        [InlineData(490, 258, 1, "b:False button3:True red:True tick:False")] // the close button
+        public void ClickingAControlDoesItsJob(int x, int y, int clicks, string state)
         {
-            this.Click(x, 315, clicks);
-            Assert.Equal(ticked, ((TickBox)Control.Controls[1].Children[4]).Ticked);
-            Assert.False(Control.Controls[2].Visible);
+            Action press = Pointer(x, y, 1), release = Pointer(x, y, 0);
+            this.Play(press, release, clicks > 1 ? press : release, release);
+            Control b = Control.Controls[1];
+            Assert.Equal(state, string.Format("b:{0} button3:{1} red:{2} tick:{3}", b.Visible, b.Children[3].Visible, Control.Controls[2].Visible, ((TickBox)b.Children[4]).Ticked));
         }
 
         [Fact]
@@ -92,13 +81,6 @@ namespace Peldelia.Examples.Example1
         {
             this.Play(Hold(Keys.Z), Pointer(150, 345, 1), Hold(Keys.Z, Keys.Space), Hold((Keys)'A', (Keys)'1'), Hold(Keys.Back));
             Assert.Equal(" 1", Control.Controls[1].Children[6].Text);
-        }
-
-        [Fact]
-        public void CloseButtonHidesWindow()
-        {
-            this.Click(490, 258, 1);
-            Assert.False(Control.Controls[1].Visible);
         }
 
         [Fact]

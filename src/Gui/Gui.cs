@@ -11,8 +11,7 @@ namespace Peldelia.Gui
 
     public enum Style
     {
-        None,
-        Outline
+        None, Outline
     }
 
     /// <summary>A control of the GUI.</summary>
@@ -53,23 +52,21 @@ namespace Peldelia.Gui
             (this.Parent != null ? this.Parent.Children : Controls).Add(this);
         }
 
-        public void LoadImage()
+        public virtual void LoadImage()
         {
-            this.Image = new Bitmap(this.Size.Width, this.Size.Height);
-            using (Graphics graphics = Graphics.FromImage(this.Image))
-                this.Paint(graphics, this.Skin);
-        }
-
-        protected virtual void Paint(Graphics graphics, Skin skin)
-        {
+            Skin skin = this.Skin;
             Rectangle area = new Rectangle(Point.Empty, this.Size);
-            if (this.GradientCreate)
-                graphics.FillRectangle(new LinearGradientBrush(area, skin.Top, skin.Bottom, this.GradientMode), area);
-            else
-                graphics.Clear(skin.Top);
-            if (this.Style == Style.Outline)
-                graphics.DrawRectangle(new Pen(skin.Border), 0, 0, area.Width - 1, area.Height - 1);
-            graphics.DrawString(this.Text, SystemFonts.DefaultFont, new SolidBrush(skin.Text), 3, 3);
+            this.Image = new Bitmap(area.Width, area.Height);
+            using (Graphics graphics = Graphics.FromImage(this.Image))
+            {
+                if (this.GradientCreate)
+                    graphics.FillRectangle(new LinearGradientBrush(area, skin.Top, skin.Bottom, this.GradientMode), area);
+                else
+                    graphics.Clear(skin.Top);
+                if (this.Style == Style.Outline)
+                    graphics.DrawRectangle(new Pen(skin.Border), 0, 0, area.Width - 1, area.Height - 1);
+                graphics.DrawString(this.Text, SystemFonts.DefaultFont, new SolidBrush(skin.Text), 3, 3);
+            }
         }
 
         public virtual void OnClick()
@@ -104,17 +101,11 @@ namespace Peldelia.Gui
             this.Size = new Size(15, 15);
         }
 
+        // The tick mark is the box's text.
         public bool Ticked
         {
             get { return this.ticked; }
-            set { this.ticked = value; this.Image = null; }
-        }
-
-        protected override void Paint(Graphics graphics, Skin skin)
-        {
-            base.Paint(graphics, skin);
-            if (this.ticked)
-                graphics.DrawLines(new Pen(skin.Text, 2f), new Point[] { new Point(3, 7), new Point(6, 11), new Point(12, 3) });
+            set { this.ticked = value; this.Text = value ? "✓" : ""; }
         }
 
         public override void OnClick()
@@ -124,11 +115,12 @@ namespace Peldelia.Gui
         }
     }
 
-    /// <summary>Dragging it moves its Parent.</summary>
+    /// <summary>An area that draws nothing; dragging it moves its Parent.</summary>
     public class DragBox : Control
     {
-        protected override void Paint(Graphics graphics, Skin skin)
+        public override void LoadImage()
         {
+            this.Image = new Bitmap(this.Size.Width, this.Size.Height);
         }
     }
 
@@ -143,11 +135,11 @@ namespace Peldelia.Gui
 
         public static Skin GetPreset(Preset preset)
         {
-            Color[] colors = new Color[][]
+            Color[] colors = new[]
             {
-                new Color[] { Color.White, Color.LightSteelBlue, Color.SteelBlue, Color.Black },
-                new Color[] { Color.RoyalBlue, Color.Navy, Color.MidnightBlue, Color.White },
-                new Color[] { Color.Red, Color.DarkRed, Color.Maroon, Color.White }
+                new[] { Color.White, Color.LightSteelBlue, Color.SteelBlue, Color.Black },
+                new[] { Color.RoyalBlue, Color.Navy, Color.MidnightBlue, Color.White },
+                new[] { Color.Red, Color.DarkRed, Color.Maroon, Color.White }
             }[(int)preset];
             return new Skin { Top = colors[0], Bottom = colors[1], Border = colors[2], Text = colors[3] };
         }

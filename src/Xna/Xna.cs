@@ -15,18 +15,13 @@ namespace Peldelia.Xna
     {
         MouseState mouse;
         KeyboardState keys;
-        Control pressed;
-        Control focus;
+        Control pressed, focus;
 
         public override void Update()
         {
             MouseState mouse = Mouse.GetState();
             Control under = null;
-            this.Visit(Control.Controls, Point.Empty, (control, at) =>
-            {
-                if (new Rectangle(at, control.Size).Contains(mouse.X, mouse.Y))
-                    under = control;
-            });
+            this.Visit(Control.Controls, Point.Empty, (control, at) => under = new Rectangle(at, control.Size).Contains(mouse.X, mouse.Y) ? control : under);
             if (mouse.LeftButton == ButtonState.Released)
             {
                 // A release over the pressed control is a click.
@@ -47,7 +42,7 @@ namespace Peldelia.Xna
                 {
                     if (key == Keys.Back && box.Text.Length > 0)
                         box.Text = box.Text.Remove(box.Text.Length - 1);
-                    else if (key == Keys.Space || key <= Keys.Z && char.IsLetterOrDigit((char)key))
+                    else if (key == Keys.Space || char.IsLetterOrDigit((char)key))
                         box.Text += (char)key;
                 }
             this.keys = keys;

@@ -46,16 +46,13 @@ namespace Microsoft.Xna.Framework
                 component.Game = this;
                 component.Start();
             }
-            DateTime last = DateTime.Now;
-            Timer timer = new Timer { Interval = 15 };
+            Timer timer = new Timer { Interval = 15, Enabled = true };
             timer.Tick += delegate
             {
-                this.ElapsedTime = DateTime.Now - last;
-                last += this.ElapsedTime;
+                this.ElapsedTime = TimeSpan.FromMilliseconds(timer.Interval);
                 this.Update();
                 this.Draw();
             };
-            timer.Start();
             Application.Run(this.Window);
             timer.Dispose();
         }
@@ -89,23 +86,21 @@ namespace Microsoft.Xna.Framework
 
 namespace Microsoft.Xna.Framework.Components
 {
-    using Microsoft.Xna.Framework.Graphics;
-
     public class GraphicsComponent : GameComponent
     {
         public int BackBufferWidth, BackBufferHeight;
-        public GraphicsDevice GraphicsDevice;
+        public Graphics.GraphicsDevice GraphicsDevice;
 
         public override void Start()
         {
-            this.Game.Window.ClientSize = new System.Drawing.Size(this.BackBufferWidth, this.BackBufferHeight);
             this.EnsureDevice();
+            this.Game.Window.ClientSize = this.GraphicsDevice.BackBuffer.Size;
         }
 
         public bool EnsureDevice()
         {
             if (this.GraphicsDevice == null)
-                this.Game.GraphicsDevice = this.GraphicsDevice = new GraphicsDevice { Window = this.Game.Window, BackBuffer = new System.Drawing.Bitmap(this.BackBufferWidth, this.BackBufferHeight) };
+                this.Game.GraphicsDevice = this.GraphicsDevice = new Graphics.GraphicsDevice { Window = this.Game.Window, BackBuffer = new System.Drawing.Bitmap(this.BackBufferWidth, this.BackBufferHeight) };
             return !this.Game.Window.IsDisposed;
         }
     }
@@ -155,7 +150,6 @@ namespace Microsoft.Xna.Framework.Graphics
 namespace Microsoft.Xna.Framework.Input
 {
     using System.Collections.Generic;
-    using System.Linq;
 
     public enum Keys
     {
@@ -173,13 +167,13 @@ namespace Microsoft.Xna.Framework.Input
         public ButtonState LeftButton;
     }
 
-    public struct KeyboardState
+    public class KeyboardState
     {
-        internal Keys[] Pressed;
+        internal HashSet<Keys> Pressed = new HashSet<Keys>();
 
         public bool IsKeyDown(Keys key)
         {
-            return this.Pressed != null && this.Pressed.Contains(key);
+            return this.Pressed.Contains(key);
         }
     }
 
@@ -199,7 +193,7 @@ namespace Microsoft.Xna.Framework.Input
 
         public static KeyboardState GetState()
         {
-            return new KeyboardState { Pressed = Down.ToArray() };
+            return new KeyboardState { Pressed = new HashSet<Keys>(Down) };
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Peldelia.Gui
     {
         public static List<Control> Controls = new List<Control>();
 
-        public List<Control> Children = new List<Control>(); // Controls holds the ones without a parent
+        public List<Control> Children = new List<Control>();
         public Point Location;
         public Size Size = new Size(120, 20);
         public Control Parent;
@@ -94,18 +94,16 @@ namespace Peldelia.Gui
 
     public class TickBox : Control
     {
-        bool ticked;
-
         public TickBox()
         {
             this.Size = new Size(15, 15);
         }
 
-        // The tick mark is the box's text.
+        // The box's text is its tick mark.
         public bool Ticked
         {
-            get { return this.ticked; }
-            set { this.ticked = value; this.Text = value ? "✓" : ""; }
+            get { return this.Text != ""; }
+            set { this.Text = value ? "✓" : ""; }
         }
 
         public override void OnClick()

@@ -14,7 +14,7 @@ namespace Peldelia.Xna
     public class GuiComponent : GameComponent
     {
         MouseState mouse;
-        KeyboardState keys;
+        KeyboardState keys = new KeyboardState();
         Control pressed, focus;
 
         public override void Update()

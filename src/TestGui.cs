@@ -96,7 +96,7 @@ namespace Peldelia.Examples.Example1
             factory.DragBox(b).CreateControl();
 
             var closeButton = factory.CloseButton(b);
-            // The close handler is empty, so clicking the close button does nothing here.
+            // The factory's close button hides the window; the empty cb_Click adds nothing.
             closeButton.Click += cb_Click;
             closeButton.CreateControl();
 

@@ -41,11 +41,7 @@ namespace Microsoft.Xna.Framework
 
         public void Run()
         {
-            foreach (GameComponent component in this.GameComponents)
-            {
-                component.Game = this;
-                component.Start();
-            }
+            this.GameComponents.ForEach(component => { component.Game = this; component.Start(); });
             Timer timer = new Timer { Interval = 15, Enabled = true };
             timer.Tick += delegate
             {
@@ -67,14 +63,12 @@ namespace Microsoft.Xna.Framework
 
         protected void UpdateComponents()
         {
-            foreach (GameComponent component in this.GameComponents)
-                component.Update();
+            this.GameComponents.ForEach(component => component.Update());
         }
 
         protected void DrawComponents()
         {
-            foreach (GameComponent component in this.GameComponents)
-                component.Draw();
+            this.GameComponents.ForEach(component => component.Draw());
         }
 
         public void Dispose()

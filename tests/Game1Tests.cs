@@ -1,6 +1,7 @@
 namespace Peldelia.Examples.Example1
 {
     using System;
+    using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
     using Microsoft.Xna.Framework;
@@ -34,12 +35,7 @@ namespace Peldelia.Examples.Example1
 
         static Action Step(int x, int y, int button, params Keys[] keys)
         {
-            return delegate
-            {
-                Mouse.State = new MouseState { X = x, Y = y, LeftButton = (ButtonState)button };
-                Keyboard.Down.Clear();
-                Keyboard.Down.UnionWith(keys);
-            };
+            return delegate { Mouse.State = new MouseState { X = x, Y = y, LeftButton = (ButtonState)button }; Keyboard.Down = new HashSet<Keys>(keys); };
         }
 
         [Fact]

@@ -24,7 +24,6 @@ namespace Peldelia.Xna
             this.Visit(Control.Controls, Point.Empty, (control, at) => under = new Rectangle(at, control.Size).Contains(mouse.X, mouse.Y) ? control : under);
             if (mouse.LeftButton == ButtonState.Released)
             {
-                // A release over the pressed control is a click.
                 if (under != null && under == this.pressed)
                     under.OnClick();
                 this.pressed = null;

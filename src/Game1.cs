@@ -27,8 +27,6 @@ namespace Peldelia.Examples.Example1
         /// </remarks>
         protected override void Update()
         {
-            float elapsedTime = (float)ElapsedTime.TotalSeconds;
-
             // Without this call no registered component is updated, so the GUI and the screenshot
             // key stop responding.
             UpdateComponents();

@@ -26,7 +26,6 @@ namespace Microsoft.Xna.Framework
     public class Game : IDisposable
     {
         public List<GameComponent> GameComponents = new List<GameComponent>();
-        public TimeSpan ElapsedTime;
         public Graphics.GraphicsDevice GraphicsDevice;
         public Form Window = new Form();
 
@@ -45,7 +44,6 @@ namespace Microsoft.Xna.Framework
             Timer timer = new Timer { Interval = 15, Enabled = true };
             timer.Tick += delegate
             {
-                this.ElapsedTime = TimeSpan.FromMilliseconds(timer.Interval);
                 this.Update();
                 this.Draw();
             };

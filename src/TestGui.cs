@@ -53,7 +53,7 @@ namespace Peldelia.Examples.Example1
             b3a.Text = "Button toggle";
             // Shows or hides the "Working Properly" button, which is kept in a field for this
             // reason.
-            b3a.Click += b2_Click;
+            b3a.Click += b3a_Click;
 
             this.button3 = new Button();
             button3.Location = new System.Drawing.Point(265, 30);
@@ -132,7 +132,7 @@ namespace Peldelia.Examples.Example1
             this.redWindow.Visible = !this.redWindow.Visible;
         }
 
-        void b2_Click(object sender, GuiEventArgs e)
+        void b3a_Click(object sender, GuiEventArgs e)
         {
             this.button3.Visible = !this.button3.Visible;
         }

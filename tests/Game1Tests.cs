@@ -33,15 +33,15 @@ namespace Peldelia.Examples.Example1
             return this.game.GraphicsDevice.BackBuffer;
         }
 
-        static Action Step(int x, int y, int button, params Keys[] keys)
+        static Action Step(int x, int y, bool pressed, params Keys[] keys)
         {
-            return delegate { Mouse.State = new MouseState { X = x, Y = y, LeftButton = (ButtonState)button }; Keyboard.Down = new HashSet<Keys>(keys); };
+            return delegate { Mouse.State = new MouseState { X = x, Y = y, LeftButton = pressed ? ButtonState.Pressed : ButtonState.Released }; Keyboard.Down = new HashSet<Keys>(keys); };
         }
 
         [Fact]
         public void StartDrawsTestGuiOnCornflowerBlue()
         {
-            Bitmap frame = this.Play(Step(0, 0, 0));
+            Bitmap frame = this.Play(Step(0, 0, false));
             Assert.Equal(Color.CornflowerBlue.ToArgb(), frame.GetPixel(10, 10).ToArgb());
             Color red = frame.GetPixel(700, 300);
             Assert.True(red.R > 130 && red.G + red.B == 0);
@@ -52,7 +52,7 @@ namespace Peldelia.Examples.Example1
         [Fact]
         public void DragMovesWindowByTitleBarAndRedBarFromInside()
         {
-            this.Play(Step(150, 255, 1), Step(170, 285, 1), Step(170, 285, 0), Step(700, 400, 1), Step(690, 410, 1));
+            this.Play(Step(150, 255, true), Step(170, 285, true), Step(170, 285, false), Step(700, 400, true), Step(690, 410, true));
             Assert.Equal(new Point(120, 280), Control.Controls[1].Location);
             Assert.Equal(new Point(640, 60), Control.Controls[2].Location);
         }
@@ -64,7 +64,7 @@ namespace Peldelia.Examples.Example1
         [InlineData(490, 258, 1, false, true, true, false)] // close button
         public void ClickingAControlDoesItsJob(int x, int y, int clicks, bool b, bool button3, bool red, bool ticked)
         {
-            Action press = Step(x, y, 1), release = Step(x, y, 0);
+            Action press = Step(x, y, true), release = Step(x, y, false);
             this.Play(press, release, clicks > 1 ? press : release, release);
             Control window = Control.Controls[1];
             Assert.Equal(new[] { b, button3, red, ticked }, new[] { window.Visible, window.Children[3].Visible, Control.Controls[2].Visible, ((TickBox)window.Children[4]).Ticked });
@@ -73,7 +73,7 @@ namespace Peldelia.Examples.Example1
         [Fact]
         public void InputBoxTypesNewKeysOnlyWhenFocused()
         {
-            this.Play(Step(0, 0, 0, Keys.Z), Step(150, 345, 1, Keys.Z), Step(0, 0, 0, Keys.Z, Keys.Space), Step(0, 0, 0, (Keys)'A', (Keys)'1'), Step(0, 0, 0, Keys.Back));
+            this.Play(Step(0, 0, false, Keys.Z), Step(150, 345, true, Keys.Z), Step(0, 0, false, Keys.Z, Keys.Space), Step(0, 0, false, (Keys)'A', (Keys)'1'), Step(0, 0, false, Keys.Back));
             Assert.Equal(" 1", Control.Controls[1].Children[6].Text);
         }
 
@@ -81,7 +81,7 @@ namespace Peldelia.Examples.Example1
         public void F12SavesNumberedCapturesOncePerPress()
         {
             Array.ForEach(Directory.GetFiles(".", "screenshot*"), File.Delete);
-            Bitmap frame = this.Play(Step(0, 0, 0, Keys.F12), Step(0, 0, 0, Keys.F12), Step(0, 0, 0), Step(0, 0, 0, Keys.F12));
+            Bitmap frame = this.Play(Step(0, 0, false, Keys.F12), Step(0, 0, false, Keys.F12), Step(0, 0, false), Step(0, 0, false, Keys.F12));
             Assert.False(File.Exists("screenshot2.png"));
             Bitmap saved = new Bitmap("screenshot1.png");
             Assert.Equal(System.Drawing.Imaging.ImageFormat.Png, saved.RawFormat);
